@@ -151,8 +151,9 @@ namespace UnityEngine
 
         private static Quaternion Turn(float degrees, Vector3 axis)
         {
-            Vector3 v = axis * MathF.Sin(degrees * MathF.PI / 360);
-            return new Quaternion(v.x, v.y, v.z, MathF.Cos(degrees * MathF.PI / 360));
+            float half = degrees * MathF.PI / 360;
+            Vector3 v = axis * MathF.Sin(half);
+            return new Quaternion(v.x, v.y, v.z, MathF.Cos(half));
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
