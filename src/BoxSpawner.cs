@@ -25,19 +25,19 @@ public class BoxSpawner : MonoBehaviour
             // suffix must match what it checks.
             Instantiate(Cube, SpawnBox, transform.rotation);
         }
+
+        //No matter what, reset boxSpawn to 0 once it has been read
+        boxSpawn = 0;
     }
 
     //Create buttons
     private void OnGUI()
     {
-        //No matter what, reset boxSpawn to 0
-        boxSpawn = 0;
-
         //If the box button is clicked boxSpawn equals 1
         if (GUI.Button(new Rect(Screen.width - 300, Screen.height - 325, 100, 100), "Box!"))
         {
-            // Set here and read in Update, so a click becomes at most one spawn; OnGUI clears it
-            // again on its next pass.
+            // Set here and read in Update, so a click becomes at most one spawn; Update clears it
+            // again once read.
             boxSpawn = 1;
         }
     }

@@ -73,6 +73,9 @@ public class CannonballSpawner : MonoBehaviour
             rb.name = Sphere.name;
             audio.PlayOneShot(cannonShot);
         }
+
+        //No matter what, reset fireCannon to 0 once it has been read
+        fireCannon = 0;
     }
 
     //Create buttons
@@ -81,8 +84,7 @@ public class CannonballSpawner : MonoBehaviour
         //Rect(pos-x,pos-y,width,height)
         GUI.Label(new Rect(10, 30, 300, 75), "Velocity: " + cannonSpeed);
 
-        //No matter what, reset fireCannon and cannonPower to 0
-        fireCannon = 0;
+        //No matter what, reset cannonPower to 0
         // Cleared on every GUI pass so the + and - values last only while the button is held.
         cannonPower = 0;
 

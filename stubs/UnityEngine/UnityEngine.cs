@@ -230,13 +230,19 @@ namespace UnityEngine
     {
         // What OnGUI drew this frame
         public static readonly List<string> labels = new List<string>();
+        // OnGUI runs once for the frame's input, then once to repaint
+        internal static bool repaint;
 
         public static void Label(Rect position, string text)
         {
-            labels.Add(text);
+            if (repaint)
+            {
+                labels.Add(text);
+            }
         }
 
-        public static bool Button(Rect position, string text) => Input.GetKeyDown(text);
+        // A click counts on the input pass alone; a held button on both passes
+        public static bool Button(Rect position, string text) => !repaint && Input.GetKeyDown(text);
         public static bool RepeatButton(Rect position, string text) => Input.GetKey(text);
     }
 
@@ -271,7 +277,7 @@ namespace UnityEngine
             levels[name]();
         }
 
-        // Physics, then Start and Update, then OnGUI of every script in the scene
+        // Physics, then Start and Update, then OnGUI of every script in the scene, for input and to repaint
         public static void Frame(IEnumerable<string> held, float scrollWheel)
         {
             Input.previous = Input.held;
@@ -310,7 +316,11 @@ namespace UnityEngine
                 }
                 Send(script, "Update");
             }
-            scripts.ForEach(s => Send(s, "OnGUI"));
+            foreach (bool pass in new[] { false, true })
+            {
+                GUI.repaint = pass;
+                scripts.ForEach(s => Send(s, "OnGUI"));
+            }
 
             if (pendingLevel != null)
             {
