@@ -23,7 +23,7 @@ public class CollisionDetection : MonoBehaviour {
             // Matches by exact name only: the scene's own "Box" or a spawned "Box(Clone)". Any
             // other name is ignored.
             Destroy(collision.gameObject);
-            Score.setScore(100);
+            Score.addScore(100);
             // Plays through the AudioSource on this object, not on the destroyed box.
             audio.PlayOneShot(crateSmash);
         }
@@ -32,7 +32,7 @@ public class CollisionDetection : MonoBehaviour {
         if (collision.gameObject.name=="Box(Clone)")
         {
             Destroy(collision.gameObject);
-            Score.setScore(100);
+            Score.addScore(100);
             audio.PlayOneShot(crateSmash);
         }
     }

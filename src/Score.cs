@@ -13,9 +13,9 @@ public class Score : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Adds s to the running total rather than replacing it; pass a negative value to subtract.
+	/// Adds s to the running total; pass a negative value to subtract.
 	/// </summary>
-	public static void setScore(int s) {
+	public static void addScore(int s) {
 		score += s;
 	}
 	

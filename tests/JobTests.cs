@@ -12,7 +12,7 @@ public class JobTests
     {
         Application.quitting = false;
         AudioSource.played.Clear();
-        Score.setScore(-Score.getScore());
+        Score.addScore(-Score.getScore());
         Program.SetUp();
         Play(1);
     }
@@ -113,7 +113,7 @@ public class JobTests
     public void GameOverAt300UnlessDebug()
     {
         Play(1, "Debug");
-        Score.setScore(300);
+        Score.addScore(300);
         Play(2);
         Assert.Single(Named("Score"));
         Play(1, "Debug");
@@ -129,7 +129,7 @@ public class JobTests
     [InlineData("escape", true)]
     public void Quits(string key, bool gameOver)
     {
-        Score.setScore(gameOver ? 300 : 0);
+        Score.addScore(gameOver ? 300 : 0);
         Play(1);
         Assert.Equal(gameOver, Named("GameOver").Any());
         Play(1, key);
