@@ -51,13 +51,13 @@ public class Cannon : MonoBehaviour
         }
 
         //Horizontal bound, the cannon stays between -5 and 5
-        float clampVec = 5.0f;
+        float xBound = 5.0f;
         //Makes sure the cannon is in bounds
-        if (transform.position.x <= -clampVec || transform.position.x >= clampVec)
+        if (transform.position.x <= -xBound || transform.position.x >= xBound)
         {
             // Only x is limited, keeping the cannon within -5 to 5; y and z are left as they are.
-            float xVector = Mathf.Clamp(transform.position.x, -clampVec, clampVec);
-            transform.position = new Vector3(xVector, transform.position.y, transform.position.z);
+            float clampedX = Mathf.Clamp(transform.position.x, -xBound, xBound);
+            transform.position = new Vector3(clampedX, transform.position.y, transform.position.z);
         }
     }
 
