@@ -19,11 +19,11 @@ public class BoxSpawner : MonoBehaviour
         if (Input.GetKeyDown("b") || boxSpawn == 1)
         {
             //Create a Vctor3, and instantiate (spawn) the box
-            Vector3 SpawnBox = new Vector3(0, 10, 10);
+            Vector3 spawnPoint = new Vector3(0, 10, 10);
             // Spawn point is a fixed world position (0, 10, 10) and does not follow the cannon.
             // CollisionDetection finds boxes by name, so this prefab's name plus Unity's "(Clone)"
             // suffix must match what it checks.
-            Instantiate(Cube, SpawnBox, transform.rotation);
+            Instantiate(Cube, spawnPoint, transform.rotation);
         }
 
         //No matter what, reset boxSpawn to 0 once it has been read
